@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+
+namespace GoogleMobileAds.Common {
+    /// <summary>
+    /// Reads native ad assets by name; GetAvailableAssetNames lists the names.
+    /// </summary>
+    public interface ICustomNativeTemplateClient {
+        string GetTemplateId();
+        byte[] GetImageByteArray(string key);
+        List<string> GetAvailableAssetNames();
+        string GetText(string key);
+        void PerformClick(string assetName);
+        void RecordImpression();
+    }
+}
