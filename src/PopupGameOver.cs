@@ -175,22 +175,22 @@ public class PopupGameOver : Singleton<PopupGameOver> {
 
             if (idLevel < 8)
             {
-                txtNameBoss1.text = strNameBoss[idLevel];
+                txtNameBoss.text = strNameBoss[idLevel];
             }
             else if (idLevel < 16)
             {
                 if (idLevel != 15)
                 {
-                    txtNameBoss1.text = strNameBoss[idLevel - 8] + " + " + strNameBoss[idLevel - 7];
+                    txtNameBoss.text = strNameBoss[idLevel - 8] + " + " + strNameBoss[idLevel - 7];
                 }
                 else
                 {
-                    txtNameBoss1.text = strNameBoss[7] + " + " + strNameBoss[0];
+                    txtNameBoss.text = strNameBoss[7] + " + " + strNameBoss[0];
                 }
             }
             else if (idLevel < 22)
             {
-                txtNameBoss1.text = strNameBoss[idLevel - 16] + " + " + strNameBoss[idLevel - 15] + "\n + " + strNameBoss[idLevel - 14];
+                txtNameBoss.text = strNameBoss[idLevel - 16] + " + " + strNameBoss[idLevel - 15] + "\n + " + strNameBoss[idLevel - 14];
             }
             txtCoin.text = "" + bonusCoin + "$";
             txtTimeLife.text = "" + timeLife + "s";
