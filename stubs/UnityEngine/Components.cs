@@ -87,7 +87,7 @@ namespace UnityEngine
 
         static void Enter(Collider2D self, Collider2D other)
         {
-            if (!Engine.Live(self) || !Engine.Live(other)) return;
+            if (!Engine.Live(self)) return;
             foreach (Component c in self.gameObject.components.ToArray())
                 if (c is MonoBehaviour mb && !mb.Dead) Engine.Call(mb, "OnTriggerEnter2D", other);
         }
