@@ -66,7 +66,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float time => (float)Engine.time;
         public static float timeScale { get; set; } = 1;
     }
 

@@ -12,7 +12,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        public virtual string name { get; set; }
+        public string name { get; set; }
         internal bool destroyed;
         internal virtual bool Dead => destroyed;
 
@@ -51,7 +51,6 @@ namespace UnityEngine
         public static implicit operator bool(Object obj) => !(obj is null || obj.Dead);
         public override bool Equals(object other) => ReferenceEquals(this, other);
         public override int GetHashCode() => base.GetHashCode();
-        public override string ToString() => name;
     }
 
     public class GameObject : Object
@@ -117,8 +116,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         internal override bool Dead => destroyed || gameObject.destroyed;
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
     }

@@ -9,9 +9,9 @@ namespace UnityEngine
 {
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-    public enum KeyCode { None, Escape, Home, Space, Return }
+    public enum KeyCode { Escape, Home }
 
-    public enum RuntimePlatform { WindowsEditor, Android, IPhonePlayer }
+    public enum RuntimePlatform { WindowsEditor, Android }
 
     public struct Touch
     {
@@ -81,7 +81,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
+        public static RuntimePlatform platform { get; set; }
         public static void Quit() => Engine.QuitRequested = true;
     }
 
