@@ -98,6 +98,11 @@ public static class Host
                 if (c.GetType().Name == className && c is Behaviour b && Engine.Live(b))
                 {
                     MethodInfo method = c.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public);
+                    if (method == null)
+                    {
+                        Console.WriteLine("no " + className + "." + methodName);
+                        return;
+                    }
                     try
                     {
                         method.Invoke(c, argument.HasValue ? new object[] { argument.Value } : null);
