@@ -195,6 +195,7 @@ public class FightTests : HostTest
         Assert.Equal(1f, Time.timeScale);
         Assert.Contains("\npopupLose\n", lost);
         Assert.Contains("\ntxtNameBoss text=\"Geru\"\n", lost);
+        Assert.Equal("", Field<UnityEngine.UI.Text>(PopupGameOver.Instance, "txtNameBoss1").text);
         Assert.DoesNotContain("listMain[0](Clone)", lost);
         int bonus = int.Parse(Find("txtCoin").GetComponent<UnityEngine.UI.Text>().text.TrimEnd('$'));
         Assert.InRange(bonus, 200, 300);
