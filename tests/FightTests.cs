@@ -8,6 +8,13 @@ public class FightTests : HostTest
     static GameObject Hero => MainCharacterController.Instance.gameObject;
     static GameObject Boss(int id) => Find("listBoss[" + id + "](Clone)");
 
+    /// <summary>The fight of the level, where a boss's hit kills the hero.</summary>
+    void Die(int level)
+    {
+        ToGamePlay(level);
+        Post(EventID.OnSkillBoss, 5000);
+    }
+
     [Fact]
     public void FightSetsUpTheSavedHeroAndTheLevelsBoss()
     {
@@ -186,8 +193,7 @@ public class FightTests : HostTest
     [Fact]
     public void LosingShowsTheLosePopupAndReplayGoesOneLevelBack()
     {
-        ToGamePlay(2);
-        Post(EventID.OnSkillBoss, 5000);
+        Die(2);
         Run("wait 0.5");
         Assert.Equal(0.5f, Time.timeScale);
         Assert.DoesNotContain("\npopupLose\n", Run("show"));
@@ -210,8 +216,7 @@ public class FightTests : HostTest
     [Fact]
     public void LosePopupMenuKeepsLevelZero()
     {
-        ToGamePlay();
-        Post(EventID.OnSkillBoss, 5000);
+        Die(0);
         Run("wait 3", "click PopupGameOver BtnMenu");
         Assert.Equal(0, PlayerPrefs.GetInt("SelectManageridLevel"));
         Assert.Contains("scene Menu", Run("wait 2"));
@@ -220,8 +225,7 @@ public class FightTests : HostTest
     [Fact]
     public void LosePopupExitAsks()
     {
-        ToGamePlay();
-        Post(EventID.OnSkillBoss, 5000);
+        Die(0);
         string asked = Run("wait 3", "click PopupGameOver BtnExit", "show");
         Assert.Contains("\npopupExit\n", asked);
         Assert.DoesNotContain("\npopupLose\n", asked);
