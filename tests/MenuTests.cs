@@ -45,7 +45,9 @@ public class MenuTests : HostTest
         Assert.Equal(0, Time.timeScale);
         Run("click PopupSettingController ClickBtnExit", "wait 0.1");
         Assert.Equal(1, Time.timeScale);
-        Assert.DoesNotContain("\npopupSetting\n", Run("show"));
+        string shown = Run("show");
+        Assert.DoesNotContain("\npopupSetting\n", shown);
+        Assert.DoesNotContain("\nshadow\n", shown);
     }
 
     [Fact]
