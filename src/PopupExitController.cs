@@ -16,6 +16,7 @@ public class PopupExitController : Singleton<PopupExitController>
     [SerializeField] bool[] isPopupActive;
     Transform t;
     public bool isGamePlay;
+    float timeScaleOld;
     InforSound inforSound = new InforSound();
 
     void Start()
@@ -56,12 +57,18 @@ public class PopupExitController : Singleton<PopupExitController>
 
         if (isGamePlay)
         {
+            // Kept for ClickBtnNo; a second press while the popup shows keeps the first value.
+            if (!popupExit.activeSelf)
+            {
+                timeScaleOld = Time.timeScale;
+            }
             Time.timeScale = 0;
         }
 
         popupExit.SetActive(true);
         objShadow.SetActive(true);
-        t.DOScale(new Vector3(1, 1, 1), 0.5f).SetEase(Ease.OutBack);
+        // Runs on unscaled time, so it grows while the game is frozen.
+        t.DOScale(new Vector3(1, 1, 1), 0.5f).SetEase(Ease.OutBack).SetUpdate(true);
     }
 
     public void ClickBtnYes()
@@ -98,6 +105,12 @@ public class PopupExitController : Singleton<PopupExitController>
         inforSound.idSpeaker = 1;
         inforSound.idSound = 1;
         this.PostEvent(EventID.OnPlaySound, inforSound);
+
+        // Gives back the time scale that ClickBtnExit found, such as 0 under the pause popup.
+        if (isGamePlay)
+        {
+            Time.timeScale = timeScaleOld;
+        }
 
         // The popup is snapped back to scale 0, so the next ClickBtnExit grows it again from 0.
         // Hiding and restoring happen in the completion callback.

@@ -223,8 +223,9 @@ public class PopupGameOver : Singleton<PopupGameOver> {
     }
     public void BtnExit()
     {
-        popupLose.SetActive(false);
+        // The exit popup records the lose popup as open first, so No brings it back.
         PopupExitController.Instance.ClickBtnExit();
+        popupLose.SetActive(false);
     }
     #endregion
 

@@ -1,5 +1,6 @@
-// Stand-in of DOTween (DG.Tweening): tweens move linearly on scaled time, one step a frame; the
-// ease is ignored. A zero-length tween completes on the next frame.
+// Stand-in of DOTween (DG.Tweening): tweens move linearly on scaled time (or on the frame's real
+// step after SetUpdate(true)), one step a frame; the ease is ignored. A zero-length tween completes
+// on the next frame.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -13,7 +14,8 @@ namespace DG.Tweening
     public class Tween
     {
         internal static readonly List<Tween> all = new List<Tween>();
-        Component target;
+        internal Component target;
+        internal bool isIndependentUpdate;
         float duration, elapsed;
         Action<float> apply;
         internal TweenCallback onComplete;
@@ -34,7 +36,7 @@ namespace DG.Tweening
                     all.Remove(tween);
                     continue;
                 }
-                tween.elapsed += Time.deltaTime;
+                tween.elapsed += tween.isIndependentUpdate ? Engine.Step : Time.deltaTime;
                 float t = tween.duration <= 0 ? 1 : Mathf.Clamp01(tween.elapsed / tween.duration);
                 tween.apply(t);
                 if (t < 1) continue;
@@ -60,6 +62,8 @@ namespace DG.Tweening
             return Tween.Start(target, duration, t => target.localScale = Vector3.Lerp(start, endValue, t));
         }
 
+        public static int DOKill(this Component target) => Tween.all.RemoveAll(tween => tween.target == target);
+
         public static Tweener DOFade(this AudioSource target, float endValue, float duration)
         {
             float start = target.volume;
@@ -70,6 +74,12 @@ namespace DG.Tweening
     public static class TweenSettingsExtensions
     {
         public static T SetEase<T>(this T tween, Ease ease) where T : Tween => tween;
+
+        public static T SetUpdate<T>(this T tween, bool isIndependentUpdate) where T : Tween
+        {
+            tween.isIndependentUpdate = isIndependentUpdate;
+            return tween;
+        }
 
         public static T OnComplete<T>(this T tween, TweenCallback action) where T : Tween
         {

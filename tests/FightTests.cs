@@ -229,6 +229,8 @@ public class FightTests : HostTest
         string asked = Run("wait 3", "click PopupGameOver BtnExit", "show");
         Assert.Contains("\npopupExit\n", asked);
         Assert.DoesNotContain("\npopupLose\n", asked);
+        Assert.Contains("\npopupLose\n", Run("click PopupExitController ClickBtnNo", "wait 0.1", "show"));
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]

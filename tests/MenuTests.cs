@@ -80,9 +80,15 @@ public class MenuTests : HostTest
         ToGamePlay();
         Run("click PopupPause ClickBtnPause", "click PopupPause ClickBtnExit");
         Assert.Equal(0, Time.timeScale);
-        string shown = Run("show");
+        string shown = Run("wait 0.5", "show");
+        Assert.Equal(new Vector3(1, 1, 1), Find("popupExit").transform.localScale);
         Assert.Contains("\npopupExit\n", shown);
         Assert.DoesNotContain("\npopup\n", shown);
+        // No gives back the pause, and under no pause the running game.
+        Assert.Contains("\npopup\n", Run("click PopupExitController ClickBtnNo", "wait 0.1", "show"));
+        Assert.Equal(0, Time.timeScale);
+        Run("click PopupPause ClickBtnResume", "key Escape", "click PopupExitController ClickBtnNo");
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
