@@ -98,8 +98,8 @@ public class BossController : MonoBehaviour
         uIHpBoss.valueHp = statHP;
         uIHpBoss.valueHpMax = statHPMax;
         this.PostEvent(EventID.OnChangeBarHPBoss, uIHpBoss);
-        // Each hit that leaves HP at or below zero calls Die again until isDie is set inside
-        // delay_Die, so several death sequences can start from rapid hits.
+        // Only the first hit that leaves HP at or below zero gets here and calls Die, because
+        // TakeDamge lets no hit through once HP is gone.
         if (statHP <= 0)
         {
             Die();
@@ -108,8 +108,8 @@ public class BossController : MonoBehaviour
 
     void Move()
     {
-        // Only the first coroutine is kept in playIE; delayMove restarts itself, so later loops
-        // are held in no field.
+        // delayMove restarts itself and keeps each new cycle in playIE, so delay_Die stops the
+        // cycle that is running.
         playIE = StartCoroutine(delayMove());
     }
 
@@ -126,8 +126,8 @@ public class BossController : MonoBehaviour
     void TakeDamge(int damge)
     {
         // isDie turns true only after about 0.7 s of the death sequence, so hits in that window
-        // still reach ChangeHP.
-        if (!isDie)
+        // are stopped by HP being gone, and only one death sequence starts.
+        if (!isDie && statHP > 0)
         {
             ChangeHP(-damge);
         }
@@ -187,9 +187,9 @@ public class BossController : MonoBehaviour
                 Attack_Skill_1();
             }
             yield return new WaitForSeconds(timeDelay_Skill);
-            // Each cycle starts a new coroutine rather than looping, so StopCoroutine(playIE) in
-            // delay_Die stops only the first one; the isDie check is what ends the rest.
-            StartCoroutine(delayMove());
+            // Each cycle starts a new coroutine rather than looping; it is kept in playIE, so
+            // StopCoroutine(playIE) in delay_Die ends the cycle that is waiting.
+            playIE = StartCoroutine(delayMove());
         }   
     }
 
@@ -420,7 +420,8 @@ public class BossController : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         // Setting isDie here stops damage, new move cycles and pending skill spawns.
         isDie = true;
-        // A zero-length tween jumps the boss to listPosDie.
+        // The running move tween is killed, then a zero-length tween jumps the boss to listPosDie.
+        transform.DOKill();
         transform.DOMove(bossManager.listPosDie.position, 0f);
         if(playIE != null)
         {

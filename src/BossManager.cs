@@ -103,8 +103,7 @@ public class BossManager : Singleton<BossManager>
             objBoss = Instantiate(listBoss[id + 1], t.position, Quaternion.AngleAxis(180f, Vector3.up)) as GameObject;
         }      
         objBoss.transform.SetParent(t);
-        // Unlike SelectBoss, SetNativeSize is not called, so the icon keeps the previous boss's
-        // size.
         iconBoss.GetComponent<Image>().sprite = listIconBoss[id + 1];
+        iconBoss.GetComponent<Image>().SetNativeSize();
     }
 }

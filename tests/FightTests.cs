@@ -172,7 +172,11 @@ public class FightTests : HostTest
                 Assert.NotNull(Boss(boss));
                 Assert.Null(Find("popupWin"));
                 Post(EventID.OnSkillMainCharacter, 100000);
-                Run("wait 1.3");
+                Run("wait 0.1");
+                // A second hit before the death sequence ends starts no second one.
+                Post(EventID.OnSkillMainCharacter, 100000);
+                Assert.Single(Engine.objects, o => !o.destroyed && o.activeInHierarchy && o.name == "effect(Clone)");
+                Run("wait 1.2");
             }
             Assert.Contains("txtNameBoss1 text=\"" + names + "\"", Run("show"));
         }
