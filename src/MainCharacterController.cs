@@ -511,12 +511,12 @@ public class MainCharacterController : Singleton<MainCharacterController>
     IEnumerator delay_Item_Armor()
     {
         // A second armor pickup within 10s starts a second timer; the first one to finish turns
-        // armor off early.
+        // armor off early, back to the hero's own armor from its stats.
         isArmor = true;
         effectItem[4].SetActive(true);
         yield return new WaitForSeconds(10f);
         effectItem[4].SetActive(false);
-        isArmor = false;
+        isArmor = statCharacterList.statCharacterInformation[idMainCharacter].isArmor;
     }
 
     /// <summary>

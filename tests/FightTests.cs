@@ -84,6 +84,16 @@ public class FightTests : HostTest
         Post(EventID.OnPickItem, 4);
         Assert.Contains("barHpMC fill=1\n", Run("wait 9.9", "show"));
         Assert.DoesNotContain("barHpMC fill=1\n", Run("wait 10", "show"));
+
+        // A hero armoured by its stats keeps its armour after a pickup's ten seconds.
+        Start();
+        StatCharacterList stats = (StatCharacterList)typeof(Host).Assembly.GetType("Scenes").GetField("statCharacterList", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        stats.statCharacterInformation[0].isArmor = true;
+        ToGamePlay();
+        Post(EventID.OnPickItem, 4);
+        Run("wait 10.1");
+        Post(EventID.OnSkillBoss, 100);
+        Assert.Contains("barHpMC fill=1\n", Run("show"));
     }
 
     [Fact]
