@@ -108,7 +108,10 @@ public class SelectManager : MonoBehaviour
         this.PostEvent(EventID.OnPlaySound, inforSound);
         effectPick.SetActive(true);
         yield return new WaitForSeconds(1f);
-        StartCoroutine(LoadShowShadow());
+        // Only the shadow shows here; LoadShowShadow would also load Menu in the frame that
+        // GamePlay loads.
+        shadowGame.SetActive(true);
+        shadowGame.GetComponent<Animator>().SetTrigger("show");
         yield return new WaitForSeconds(1f);   
         SceneManager.LoadScene("GamePlay");
     }
