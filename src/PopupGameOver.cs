@@ -81,7 +81,7 @@ public class PopupGameOver : Singleton<PopupGameOver> {
         // large elapsed time.
         if (!strTime.Equals(string.Empty))
         {
-            timesplit = strTime.Split(new char[1] { ':' });
+            timesplit = strTime.Split(':');
             try
             {
                 day = int.Parse(timesplit[0]);
@@ -283,9 +283,9 @@ public class PopupGameOver : Singleton<PopupGameOver> {
     {
         // Briefly fades the music source out and back in, then plays the result sound on speaker
         // 0.
-        Singleton<SoundManager>.Instance.listAudioSource[0].DOFade(0, 0.3f);
+        SoundManager.Instance.listAudioSource[0].DOFade(0, 0.3f);
         yield return new WaitForSeconds(0.4f);
-        Singleton<SoundManager>.Instance.listAudioSource[0].DOFade(1, 0.3f);
+        SoundManager.Instance.listAudioSource[0].DOFade(1, 0.3f);
         inforSound.idSpeaker = 0;
         inforSound.idSound = x;
         this.PostEvent(EventID.OnPlaySound, inforSound);
