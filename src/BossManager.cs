@@ -51,13 +51,13 @@ public class BossManager : Singleton<BossManager>
         {
             if(id != 5)
             {
-                objBoss = Instantiate(listBoss[id], t.position, Quaternion.identity) as GameObject;
+                objBoss = Instantiate(listBoss[id], t.position, Quaternion.identity);
             }
             else
             {
                 // Boss 5 is always spawned turned 180 degrees around Y, in every level range and
                 // in NextBoss.
-                objBoss = Instantiate(listBoss[id], t.position, Quaternion.AngleAxis(180f, Vector3.up)) as GameObject;
+                objBoss = Instantiate(listBoss[id], t.position, Quaternion.AngleAxis(180f, Vector3.up));
             }        
             imgIconBoss.sprite = listIconBoss[id];
         }
@@ -65,11 +65,11 @@ public class BossManager : Singleton<BossManager>
         {
             if(id != 13)
             {
-                objBoss = Instantiate(listBoss[id - 8], t.position, Quaternion.identity) as GameObject;
+                objBoss = Instantiate(listBoss[id - 8], t.position, Quaternion.identity);
             }
             else
             {
-                objBoss = Instantiate(listBoss[id - 8], t.position, Quaternion.AngleAxis(180f, Vector3.up)) as GameObject;
+                objBoss = Instantiate(listBoss[id - 8], t.position, Quaternion.AngleAxis(180f, Vector3.up));
             }
             imgIconBoss.sprite = listIconBoss[id - 8];
         }
@@ -77,11 +77,11 @@ public class BossManager : Singleton<BossManager>
         {
             if (id != 21)
             {
-                objBoss = Instantiate(listBoss[id - 16], t.position, Quaternion.identity) as GameObject;
+                objBoss = Instantiate(listBoss[id - 16], t.position, Quaternion.identity);
             }
             else
             {
-                objBoss = Instantiate(listBoss[id - 16], t.position, Quaternion.AngleAxis(180f, Vector3.up)) as GameObject;
+                objBoss = Instantiate(listBoss[id - 16], t.position, Quaternion.AngleAxis(180f, Vector3.up));
             }
             imgIconBoss.sprite = listIconBoss[id - 16];
         }     
@@ -96,11 +96,11 @@ public class BossManager : Singleton<BossManager>
     {
         if(id + 1 != 5)
         {
-            objBoss = Instantiate(listBoss[id + 1], t.position, Quaternion.identity) as GameObject;
+            objBoss = Instantiate(listBoss[id + 1], t.position, Quaternion.identity);
         }
         else
         {
-            objBoss = Instantiate(listBoss[id + 1], t.position, Quaternion.AngleAxis(180f, Vector3.up)) as GameObject;
+            objBoss = Instantiate(listBoss[id + 1], t.position, Quaternion.AngleAxis(180f, Vector3.up));
         }      
         objBoss.transform.SetParent(t);
         iconBoss.GetComponent<Image>().sprite = listIconBoss[id + 1];
