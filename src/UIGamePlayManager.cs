@@ -35,21 +35,18 @@ public class UIGamePlayManager : MonoBehaviour
 
     void OnChangeBarHPMC(UIHpMain uiHPMain)
     {
-        // The float casts avoid integer division: 30 / 120 gives 0.25, not 0. The max value must
+        // The float cast avoids integer division: 30 / 120 gives 0.25, not 0. The max value must
         // be nonzero, and Image clamps fillAmount to 0–1.
-        float percherBarHpMC = (float)uiHPMain.valueHp / (float)uiHPMain.valueHpMax;
-        barHpMC.GetComponent<Image>().fillAmount = percherBarHpMC;
+        barHpMC.GetComponent<Image>().fillAmount = (float)uiHPMain.valueHp / uiHPMain.valueHpMax;
     }
 
     void OnChangeBarManaMC(UIManaMain uiManaMain)
     {
-        float percherBarManaMC = (float)uiManaMain.valueMana / (float)uiManaMain.valueManaMax ;
-        barManaMC.GetComponent<Image>().fillAmount = percherBarManaMC;
+        barManaMC.GetComponent<Image>().fillAmount = (float)uiManaMain.valueMana / uiManaMain.valueManaMax;
     }
 
     void OnChangeBarHPBoss(UIHpBoss uiHpBoss)
     {
-        float percherBarHpBoss = (float)uiHpBoss.valueHp / (float)uiHpBoss.valueHpMax;
-        barHpBoss.GetComponent<Image>().fillAmount = percherBarHpBoss;
+        barHpBoss.GetComponent<Image>().fillAmount = (float)uiHpBoss.valueHp / uiHpBoss.valueHpMax;
     }
 }
